@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using log4net;
 using Zenlelio.WELVIREL.PiWeb.Common.Components;
-using Zenlelio.WELVIREL.PiWeb.Common.Serialization;
 
 namespace Zenlelio.WELVIREL.PiWeb.Serialization.Xml
 {

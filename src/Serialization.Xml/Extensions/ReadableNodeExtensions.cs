@@ -1,5 +1,4 @@
 using System;
-using Zenlelio.WELVIREL.PiWeb.Common.Serialization;
 
 namespace Zenlelio.WELVIREL.PiWeb.Serialization.Xml
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.Reflection;
-using Zenlelio.WELVIREL.PiWeb.Common.Serialization;
 
 namespace Zenlelio.WELVIREL.PiWeb.Serialization.Xml
 {

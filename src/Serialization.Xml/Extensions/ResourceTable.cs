@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Zenlelio.WELVIREL.PiWeb.Common.Collections;
-using Zenlelio.WELVIREL.PiWeb.Common.Serialization;
 
 namespace Zenlelio.WELVIREL.PiWeb.Serialization.Xml
 {

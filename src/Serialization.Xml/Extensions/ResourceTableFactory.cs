@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO.Compression;
 using Zenlelio.WELVIREL.PiWeb.Common.IO.Compression;
 using Zenlelio.WELVIREL.PiWeb.Common.ProgressNotification;
-using Zenlelio.WELVIREL.PiWeb.Common.Serialization;
 
 namespace Zenlelio.WELVIREL.PiWeb.Serialization.Xml
 {

@@ -1,7 +1,6 @@
 namespace Zenlelio.WELVIREL.PiWeb.Serialization.Xml;
 using Common;
 using Common.IO.Compression;
-using Common.Log;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -160,4 +160,23 @@ public static class DeserializerExtensions
   {
     return node.ReadNodes().Where(item => item.Name == name);
   }
+
+  /// <summary>
+  /// Reads the sub nodes with the given name.
+  /// </summary>
+  /// <param name="node">The node.</param>
+  /// <param name="name">The child node name.</param>
+  /// <param name="recursive">if set to <c>true</c> the sub nodes of other names are searched as well.</param>
+  /// <returns>an enumeration of nodes</returns>
+  public static IEnumerable<IReadableNode> ReadElementSubNodes(this IReadableNode node, string name, bool recursive)
+  {
+    foreach ( IReadableNode subNode in node.ReadNodes() )
+    {
+      if ( subNode.Name == name )
+        yield return subNode;
+      else if ( recursive )
+        foreach ( IReadableNode item in subNode.ReadElementSubNodes(name, true) )
+          yield return item;
+    }
+  }
 }

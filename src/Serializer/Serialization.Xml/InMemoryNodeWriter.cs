@@ -1,6 +1,5 @@
 namespace Zenlelio.WELVIREL.PiWeb.Serialization.Xml;
 
-using Common.Log;
 using System;
 using System.Collections.Generic;
 

@@ -47,7 +47,7 @@ public struct NodeData
   {
     if ( this.DataType == NodeDataType.Boolean ) return (bool) this.Value;
 
-    if ( this.DataType == NodeDataType.Undefined || this.DataType == NodeDataType.InvariantElement )
+    if ( this.DataType == NodeDataType.InvariantAttribute || this.DataType == NodeDataType.InvariantElement )
       return bool.Parse((string) this.Value);
 
     throw new NodeDataTypeMismatchException(NodeDataType.Boolean, this.DataType, this.Value);
@@ -63,7 +63,7 @@ public struct NodeData
   {
     if ( this.DataType == NodeDataType.Double ) return (double) this.Value;
 
-    if ( this.DataType == NodeDataType.Undefined || this.DataType == NodeDataType.InvariantElement )
+    if ( this.DataType == NodeDataType.InvariantAttribute || this.DataType == NodeDataType.InvariantElement )
       return double.Parse((string) this.Value, CultureInfo.InvariantCulture);
 
     throw new NodeDataTypeMismatchException(NodeDataType.Double, this.DataType, this.Value);
@@ -79,7 +79,7 @@ public struct NodeData
   {
     if ( this.DataType == NodeDataType.Integer ) return (int) this.Value;
 
-    if ( this.DataType == NodeDataType.Undefined || this.DataType == NodeDataType.InvariantElement )
+    if ( this.DataType == NodeDataType.InvariantAttribute || this.DataType == NodeDataType.InvariantElement )
       return int.Parse((string) this.Value, CultureInfo.InvariantCulture);
 
     throw new NodeDataTypeMismatchException(NodeDataType.Integer, this.DataType, this.Value);
@@ -93,7 +93,7 @@ public struct NodeData
   /// <exception cref="NodeDataTypeMismatchException"></exception>
   public string ReadString()
   {
-    if ( this.DataType == NodeDataType.String || this.DataType == NodeDataType.Undefined ) return (string) this.Value;
+    if ( this.DataType == NodeDataType.String || this.DataType == NodeDataType.InvariantAttribute ) return (string) this.Value;
 
     if ( this.DataType == NodeDataType.InvariantElement ) return ((string) this.Value)?.Replace("\n", "\r\n");
 
@@ -110,7 +110,7 @@ public struct NodeData
   {
     if ( this.DataType == NodeDataType.Type ) return (Type) this.Value;
 
-    if ( this.DataType == NodeDataType.Undefined || this.DataType == NodeDataType.InvariantElement )
+    if ( this.DataType == NodeDataType.InvariantAttribute || this.DataType == NodeDataType.InvariantElement )
       return context.GetCachedType((string) this.Value);
 
     throw new NodeDataTypeMismatchException(NodeDataType.Type, this.DataType, this.Value);
@@ -126,7 +126,7 @@ public struct NodeData
   {
     if ( this.DataType == NodeDataType.Guid ) return (Guid) this.Value;
 
-    if ( this.DataType == NodeDataType.Undefined || this.DataType == NodeDataType.InvariantElement )
+    if ( this.DataType == NodeDataType.InvariantAttribute || this.DataType == NodeDataType.InvariantElement )
       return new Guid((string) this.Value);
 
     throw new NodeDataTypeMismatchException(NodeDataType.Guid, this.DataType, this.Value);
@@ -145,7 +145,7 @@ public struct NodeData
   {
     if ( this.DataType == NodeDataType.Enum ) return (T) this.Value;
 
-    if ( this.DataType == NodeDataType.Undefined || this.DataType == NodeDataType.InvariantElement )
+    if ( this.DataType == NodeDataType.InvariantAttribute || this.DataType == NodeDataType.InvariantElement )
       return EnumParser<T>.Parse((string) this.Value);
 
     throw new NodeDataTypeMismatchException(NodeDataType.Enum, this.DataType, this.Value);
@@ -163,7 +163,7 @@ public struct NodeData
   {
     if ( this.DataType == NodeDataType.DateTime ) return (DateTime) this.Value;
 
-    if ( this.DataType == NodeDataType.Undefined || this.DataType == NodeDataType.InvariantElement )
+    if ( this.DataType == NodeDataType.InvariantAttribute || this.DataType == NodeDataType.InvariantElement )
       return XmlConvert.ToDateTime((string) this.Value, XmlDateTimeSerializationMode.RoundtripKind);
 
     throw new NodeDataTypeMismatchException(NodeDataType.DateTime, this.DataType, this.Value);
@@ -180,7 +180,7 @@ public struct NodeData
   {
     if ( this.DataType == NodeDataType.Serializable ) return (T) this.Value;
 
-    if ( this.DataType == NodeDataType.Undefined || this.DataType == NodeDataType.InvariantElement )
+    if ( this.DataType == NodeDataType.InvariantAttribute || this.DataType == NodeDataType.InvariantElement )
       return context.GetCachedSerializable<T>((string) this.Value);
 
     throw new NodeDataTypeMismatchException(NodeDataType.Serializable, this.DataType, this.Value);

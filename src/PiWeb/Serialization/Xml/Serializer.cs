@@ -18,7 +18,7 @@ namespace Zenlelio.WELVIREL.PiWeb.Serialization.Xml
     /// <param name="nodeWriter">The output writer.</param>
     /// <param name="context">A serialization context.</param>
     /// <param name="resourceHandling">The desired resource handling.</param>
-    internal Serializer(INodeWriter nodeWriter, SerializationContext context, ResourceHandling resourceHandling)
+    internal Serializer(INodeWriter nodeWriter, SerializationContext context, ResourceHandling resourceHandling = ResourceHandling.UseResourceTable)
     {
       _NodeWriter = nodeWriter ?? throw new ArgumentNullException(nameof(nodeWriter));
       _Context = context ?? throw new ArgumentNullException(nameof(context));

@@ -25,7 +25,7 @@ namespace Zenlelio.WELVIREL.PiWeb.Serialization.Xml
     public PoolItem<T> Get()
     {
       Monitor.Enter(_Entry); // enter monitor to provide exclusive access to the xml stream
-      return new PoolItem<T>(_Entry, recyclePool: this);
+      return new PoolItem<T>(_Entry, pool: this);
     }
 
     /// <summary>
