@@ -114,12 +114,12 @@ namespace Zenlelio.WELVIREL.PiWeb.Serialization.Xml
       HashedMemoryBuffer buffer = null;
 
       if (_CachedBuffer != null)
-        buffer = (HashedMemoryBuffer)_CachedBuffer.Target;
+        buffer = _CachedBuffer.Target is ChunkedMemoryBuffer cached ? new HashedMemoryBuffer(cached, MaybeMD5) : null;
 
       if (buffer == null)
       {
         buffer = new HashedMemoryBuffer(new ChunkedMemoryBuffer(GetSerializedObjectStream()), MaybeMD5);
-        _CachedBuffer = new WeakReference(buffer);
+        _CachedBuffer = new WeakReference(buffer.Buffer);
       }
 
       return buffer;
