@@ -147,7 +147,7 @@ namespace Zenlelio.WELVIREL.PiWeb.Serialization.Xml
             foreach (var pair in _TypeDict.Values)
             {
                 node.PushNode("ResourceTable");
-                node.WriteTypeInfo(pair.Type);
+                node.WriteAttribute(NodeData.Create("ResType", pair.Type));
                 node.WriteIntegerAttribute("Id", pair.TypeId);
                 pair.Resources.Serialize(node);
                 node.PopNode();
