@@ -530,7 +530,7 @@ namespace Zenlelio.WELVIREL.PiWeb.Serialization.Xml
 
 				try
 				{
-					if ( !ReverseTypeCache.TryGetValue( t, out name ) )
+					if ( ignoreSerializationTypeMappingAttribute || !ReverseTypeCache.TryGetValue( t, out name ) )
 					{
 						StringBuilder s = new StringBuilder();
 						s.Append( t.Assembly.GetName().Name ).Append( ':' );
@@ -545,7 +545,7 @@ namespace Zenlelio.WELVIREL.PiWeb.Serialization.Xml
 
 						try
 						{
-							name = ReverseTypeCache[t] = s.ToString();
+							name = ignoreSerializationTypeMappingAttribute ? s.ToString() : ReverseTypeCache[t] = s.ToString();
 						}
 						finally
 						{
