@@ -41,6 +41,10 @@ namespace Zenlelio.WELVIREL.PiWeb.Serialization.Xml.Tests
             Assert.Contains("<Text xml:space=\"preserve\">  padded text  </Text>", xml);
             Assert.Equal(written.Values, read.Values);
             Assert.Equal(written.Values, read.AsAttributes.Values);
+            var formatted = new MemoryStream();
+            Serializer.SerializeToStream(formatted, written, formatted: true);
+            Assert.Contains("\n  <Flag>True</Flag>", Text(formatted));
+            Assert.Equal(written.Values, FromXml<Sample>(Text(formatted)).Values);
             var version = typeof(Serializer).Assembly.GetName().Version;
             Assert.Equal(new[] { "Begin " + version, "Text", "Flag", "Number", "Real", "Id", "Shape", "Time", "Attributes", "End " + version }, read.Calls);
         }
