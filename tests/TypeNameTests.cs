@@ -42,7 +42,11 @@ namespace Zenlelio.WELVIREL.PiWeb.Serialization.Xml.Tests
             var mapped = Assert.Throws<TypeLoadException>(() => String2Type.StringToType("Framework:Zenlelio.WELVIREL.Globals.Statistics.GageRR.GageRRConfiguration"));
             Assert.Contains("Report.Framework:Zenlelio.WELVIREL.Globals.Statistics.GageRR.GageStudyConfiguration", mapped.Message);
 
+            var formatter = Assert.Throws<TypeLoadException>(() => String2Type.StringToType("Framework:Zenlelio.WELVIREL.NGPS.Element.DateLabelDataFormatter"));
+            Assert.Contains("Framework:Zenlelio.WELVIREL.NGPS.Element.Label.Formatting.DateLabelDataFormatter", formatter.Message);
+
             Assert.Null(String2Type.StringToType("Elements:Zenlelio.WELVIREL.NGPS.Element.RawDataPlotElement"));
+            Assert.Null(String2Type.StringToType("Framework:Zenlelio.WELVIREL.NGPS.Element.XmlLabelDataFormatter"));
             Assert.Throws<TypeLoadException>(() => String2Type.StringToType(Assembly + ":No.Such.Type"));
             Assert.Throws<TypeLoadException>(() => String2Type.StringToType(""));
         }

@@ -100,7 +100,7 @@ namespace Zenlelio.WELVIREL.PiWeb.Serialization.Xml
 			TypeMapping["Framework:Zenlelio.WELVIREL.NGPS.Layout.NullLayout"] = "Framework:Zenlelio.WELVIREL.NGPS.Layout.Layout";
 			TypeMapping["Framework:Zenlelio.WELVIREL.NGPS.Element.LabelElement"] = "Framework:Zenlelio.WELVIREL.NGPS.Element.Label.LabelElement";
 			TypeMapping["Framework:Zenlelio.WELVIREL.NGPS.Element.DateLabelDataFormatter"] = "Framework:Zenlelio.WELVIREL.NGPS.Element.Label.DateLabelDataFormatter";
-			TypeMapping["Framework:Zenlelio.WELVIREL.NGPS.Element.DateLabelDataFormatter"] = "Framework:Zenlelio.WELVIREL.NGPS.Element.Label.XmlLabelDataFormatter";
+			TypeMapping["Framework:Zenlelio.WELVIREL.NGPS.Element.XmlLabelDataFormatter"] = "Framework:Zenlelio.WELVIREL.NGPS.Element.Label.XmlLabelDataFormatter";
 			TypeMapping["Framework:Zenlelio.WELVIREL.NGPS.Element.FloatLabelDataFormatter"] = "Framework:Zenlelio.WELVIREL.NGPS.Element.Label.FloatLabelDataFormatter";
 			TypeMapping["Framework:Zenlelio.WELVIREL.NGPS.Element.ConditionalFloatLabelDataFormatter"] = "Framework:Zenlelio.WELVIREL.NGPS.Element.Label.ConditionalFloatLabelDataFormatter";
 			TypeMapping["Elements:Zenlelio.WELVIREL.NGPS.Element.AverageControlChartElement"] = "Elements:Zenlelio.WELVIREL.NGPS.Element.ControlChartElement";
