@@ -157,17 +157,17 @@ public sealed class DeferredDataTable
   /// <returns>a list of file names and associated raw data entries</returns>
   private Dictionary<string, DeferredDataEntry> Serialize(ZipArchiveEntry dataEntry)
   {
-    var trash = new HashSet<string>();
-    var doubleEntries = new Dictionary<string, DeferredDataEntry>();
+    var fileNames = new HashSet<string>();
+    var entries = new Dictionary<string, DeferredDataEntry>();
     using ( Stream stream = dataEntry.Open() )
     using ( Serializer serializer = Serializer.CreateXmlStreamSerializer(stream) )
     {
       serializer.PushNode("RawDataTable");
       foreach ( KeyValuePair<Guid, DeferredDataEntry> entry in this._DeferredEntries )
       {
-        string filename = RawDataTable.GenerateFilename(entry.Value.Name, trash);
-        trash.Add(filename);
-        doubleEntries.Add(filename, entry.Value);
+        string filename = RawDataTable.GenerateFilename(entry.Value.Name, fileNames);
+        fileNames.Add(filename);
+        entries.Add(filename, entry.Value);
 
         serializer.PushNode("Entry");
         serializer.WriteGuidAttribute("Guid", entry.Key);
@@ -179,7 +179,7 @@ public sealed class DeferredDataTable
       serializer.PopNode();
     }
 
-    return doubleEntries;
+    return entries;
   }
 
   /// <summary>

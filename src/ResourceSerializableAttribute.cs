@@ -80,8 +80,8 @@ namespace Zenlelio.WELVIREL.PiWeb.Serialization.Xml
 
         public ISerializable CreateResourceTable(Type itemType)
         {
-            var dictType = typeof(ResourceTable<>).GetGenericTypeDefinition().MakeGenericType(ItemType);
-            return (ISerializable)Activator.CreateInstance(dictType, _ResourceSerializer, _EqualityComparer);
+            var tableType = typeof(ResourceTable<>).GetGenericTypeDefinition().MakeGenericType(ItemType);
+            return (ISerializable)Activator.CreateInstance(tableType, _ResourceSerializer, _EqualityComparer);
         }
 
         private static object CreateEqualityComparer(Type itemType, Type equalityComparerType)

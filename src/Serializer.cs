@@ -164,9 +164,9 @@ namespace Zenlelio.WELVIREL.PiWeb.Serialization.Xml
     /// <param name="deferredNode">The serialization callback.</param>
     public void WriteDeferredNode(string name, Action<IWritableNode> deferredNode)
     {
-      var rawDataId = _Context.DeferredData.Add(name, deferredNode);
+      var deferredDataId = _Context.DeferredData.Add(name, deferredNode);
       PushNode("RawDataRef");
-      this.WriteGuidAttribute("Guid", rawDataId);
+      this.WriteGuidAttribute("Guid", deferredDataId);
       PopNode();
     }
 
