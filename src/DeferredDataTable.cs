@@ -141,9 +141,7 @@ public sealed class DeferredDataTable
             .Select(item =>
             {
               using var stream = item.ZipEntry.ToStream();
-              Guid key = item.Key;
-              DeferredDataEntry node = DeferredDataEntry.Read(item.Entry.Name, stream, this._Context);
-              return Tuple.Create(key, node);
+              return Tuple.Create(item.Key, DeferredDataEntry.Read(item.Entry.Name, stream, this._Context));
             }).ToArray();
 
     foreach ( var (key, value) in items )

@@ -120,8 +120,7 @@ public static class DeserializerExtensions
   /// <returns>a <see cref="Color" /> item</returns>
   public static Color ReadColorAttribute(this IReadableNode node, string name)
   {
-    int value = node.ReadIntegerAttribute(name);
-    return IntegerToColor(value);
+    return IntegerToColor(node.ReadIntegerAttribute(name));
   }
 
   /// <summary>
@@ -131,8 +130,7 @@ public static class DeserializerExtensions
   /// <returns>a <see cref="Color" /> item</returns>
   public static Color ReadColorElement(this IReadableNode node)
   {
-    int value = node.ReadIntegerElement();
-    return IntegerToColor(value);
+    return IntegerToColor(node.ReadIntegerElement());
   }
 
   /// <summary>

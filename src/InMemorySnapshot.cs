@@ -75,7 +75,7 @@ public class InMemorySnapshot<T> where T : ISerializable
   /// <param name="item">The item to create the snapshot from.</param>
   /// <param name="resolver">The resolver to resolve file assembly paths stored inside the item.</param>
   /// <returns>The newly created in memory snapshot.</returns>
-  public static new InMemorySnapshot<T> Create(T item, IInstanceResolver resolver = null)
+  public static InMemorySnapshot<T> Create(T item, IInstanceResolver resolver = null)
   {
     var snapshot = new InMemorySnapshot<T>(new SerializationContext(resolver));
     var serializer = new Serializer(new InMemoryNodeWriter(snapshot._Context, snapshot._RootNode), snapshot._Context);
@@ -86,7 +86,7 @@ public class InMemorySnapshot<T> where T : ISerializable
     return snapshot;
   }
 
-  public static new InMemorySnapshot<T> Create(T item, SerializationContext context)
+  public static InMemorySnapshot<T> Create(T item, SerializationContext context)
   {
     var snapshot = new InMemorySnapshot<T>(context);
     var serializer = new Serializer(new InMemoryNodeWriter(snapshot._Context, snapshot._RootNode), snapshot._Context);

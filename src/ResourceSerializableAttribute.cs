@@ -80,7 +80,7 @@ namespace Zenlelio.WELVIREL.PiWeb.Serialization.Xml
 
         public ISerializable CreateResourceTable(Type itemType)
         {
-            var tableType = typeof(ResourceTable<>).GetGenericTypeDefinition().MakeGenericType(ItemType);
+            var tableType = typeof(ResourceTable<>).MakeGenericType(ItemType);
             return (ISerializable)Activator.CreateInstance(tableType, _ResourceSerializer, _EqualityComparer);
         }
 

@@ -26,9 +26,7 @@ namespace Zenlelio.WELVIREL.PiWeb.Serialization.Xml
 			}
 
 
-			var xmlSerializer = new XmlSerializer(type, defaultNamespace);
-
-			return xmlSerializer;
+			return new XmlSerializer(type, defaultNamespace);
 		}
 	}
 }
