@@ -261,7 +261,16 @@ namespace Zenlelio.WELVIREL.PiWeb.Serialization.Xml
 
 		internal static ZipArchive CreateZipArchive(string filename)
 		{
-			return new ZipArchive(new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite, DefaultBufferSize), ZipArchiveMode.Read, false, Encoding.UTF8);
+			var stream = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite, DefaultBufferSize);
+			try
+			{
+				return new ZipArchive(stream, ZipArchiveMode.Read, false, Encoding.UTF8);
+			}
+			catch
+			{
+				stream.Dispose();
+				throw;
+			}
 		}
 
 		/// <summary>Opens Table from ZIP stream.</summary>

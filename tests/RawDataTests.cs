@@ -192,13 +192,18 @@ namespace Zenlelio.WELVIREL.PiWeb.Serialization.Xml.Tests
         }
 
         [Fact]
-        public void MissingEntryFileThrowsKeyNotFound()
+        public void MissingEntryFileOrNoZipFileThrows()
         {
             var path = Package.Write("BinaryData.xml", "<RawDataTable><Entry Guid=\"11111111111111111111111111111111\" Name=\"gone.bin\" SaveName=\"gone.bin\" /></RawDataTable>");
 
             // the entries are read in parallel, which gathers the errors of every thread
             var error = Assert.Throws<AggregateException>(() => new SerializationContext().RawData.ReadFromZip(path));
             Assert.All(error.Flatten().InnerExceptions, e => Assert.IsType<KeyNotFoundException>(e));
+
+            // a file that is no zip archive is let go again
+            File.WriteAllText(path, "no zip");
+            Assert.Throws<InvalidDataException>(() => new SerializationContext().RawData.ReadFromZip(path));
+            File.Open(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
         }
 
         [Fact]
