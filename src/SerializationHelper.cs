@@ -90,7 +90,8 @@ namespace Zenlelio.WELVIREL.PiWeb.Serialization.Xml
                 using (MemoryStream stream = new MemoryStream())
                 {
                     //Serialize to stream
-                    WriteXML(stream, obj);
+                    using (var writer = XmlWriter.Create(stream, new XmlWriterSettings { CheckCharacters = false, Indent = false, NamespaceHandling = NamespaceHandling.OmitDuplicates }))
+                        XmlSerializerRepository.GetXmlSerializer(type).Serialize(writer, obj);
                     stream.Seek(0, SeekOrigin.Begin);
                     //Load the document
                     document.Load(stream);

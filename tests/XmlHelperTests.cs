@@ -1,14 +1,20 @@
 using System;
 using System.IO;
 using System.Xml;
+using System.Xml.Serialization;
 using Xunit;
 
 namespace Zenlelio.WELVIREL.PiWeb.Serialization.Xml.Tests
 {
+    [XmlInclude(typeof(Gauge))]
     public class Plain
     {
         public string Name;
         public int Size;
+    }
+
+    public class Gauge : Plain
+    {
     }
 
     public class XmlHelperTests
@@ -38,6 +44,7 @@ namespace Zenlelio.WELVIREL.PiWeb.Serialization.Xml.Tests
 
             Assert.StartsWith("<Plain ", xml);
             Assert.Equal("gauge", SerializationHelper.GetXMLDocument(plain).DocumentElement["Name"].InnerText);
+            Assert.Equal("Plain", SerializationHelper.GetXMLDocument(new Gauge(), typeof(Plain)).DocumentElement.Name);
             stream.Position = 0;
             Assert.Equal(4, SerializationHelper.GetObject<Plain>(stream).Size);
             Assert.Equal("gauge", SerializationHelper.GetObject<Plain>(xml).Name);
